@@ -28,7 +28,7 @@ public static class Scenes
 	}
 
 	/// <summary>The camera looks along z at six buttons 10 apart on x, each an 8 x 8 collider.</summary>
-	static void Menu()
+	public static void Menu()
 	{
 		GameObject camera = Make ("Main Camera");
 		camera.AddComponent<AudioSource> ();
@@ -45,7 +45,7 @@ public static class Scenes
 		}
 	}
 
-	static void LevelSelection()
+	public static void LevelSelection()
 	{
 		GameObject selection = Make ("LevelSelection");
 		selection.AddComponent<AudioSource> ();
@@ -62,7 +62,7 @@ public static class Scenes
 	/// The dumper drives along z from the origin to its parking spot at z 40; the excavator's bucket
 	/// loads at the dirt and empties onto the dumper's load collider.
 	/// </summary>
-	static void FirstLevel()
+	public static void FirstLevel()
 	{
 		GameObject camera = Make ("Main Camera");
 		camera.AddComponent<Camera> ();
@@ -81,6 +81,10 @@ public static class Scenes
 		controller.Nextbutton = Make ("Next", controller.GameOverDialoge.transform, false);
 		controller.GameOver = new Sprite { name = "GameOver" };
 		controller.Lights = Make<Button> ("LightsButton");
+		controller.Cars = new[] { Make ("Bus1"), Make ("Bus2") };
+		foreach (GameObject car in controller.Cars) {
+			Make<Light> ("Headlight", car.transform).enabled = false;
+		}
 
 		GameObject dumper = Make ("Dumper");
 		dumper.AddComponent<Rigidbody> ();

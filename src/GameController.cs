@@ -54,6 +54,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 	}
 	void Start () {
 		environmentlight = GameObject.Find("Lights");
+		ActiveSelectedCar ();
 	
 		audiosource = transform.gameObject.AddComponent<AudioSource> ();
 		audiosource.rolloffMode = AudioRolloffMode.Linear;

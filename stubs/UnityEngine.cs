@@ -27,12 +27,12 @@ namespace UnityEngine
 			o.destroyed = true;
 			GameObject go = o as GameObject;
 			Component component = o as Component;
-			if (go != null) {
+			if (go is object) {
 				foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
 				foreach (Component c in go.components) c.destroyed = true;
 				go.transform.parent = null;
 				Player.objects.Remove(go);
-			} else if (component != null) {
+			} else if (component is object) {
 				component.gameObject.components.Remove(component);
 			}
 		}
@@ -166,9 +166,9 @@ namespace UnityEngine
 		public Transform parent {
 			get { return parentTransform; }
 			set {
-				if (parentTransform != null) parentTransform.children.Remove(this);
+				if (parentTransform is object) parentTransform.children.Remove(this);
 				parentTransform = value;
-				if (value != null) value.children.Add(this);
+				if (value is object) value.children.Add(this);
 			}
 		}
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }

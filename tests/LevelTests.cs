@@ -1,0 +1,158 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The level session: GameController and Timer in the example's first level.</summary>
+public class LevelTests
+{
+	static GameController Level(int level = 2)
+	{
+		Play.Load (level, n => Scenes.FirstLevel ());
+		return Play.Find<GameController> ("Main Camera");
+	}
+
+	[Fact]
+	public void CountdownShowsMinutesAndSecondsThenTimesUp()
+	{
+		GameController controller = Level (5);
+		PlayerPrefs.SetInt ("Score", 3999);
+		Play.Frames (21, 1);
+		Assert.Equal ("1 : 21", Play.Text ("TimerText"));
+		Assert.False (controller.GameOverDialoge.activeSelf);
+		Play.Frames (80, 1);
+		Assert.True (controller.GameOverDialoge.activeSelf);
+		Assert.Equal ("TIMES-UP", controller.GameOverImage.GetComponent<Image> ().sprite.name);
+		Assert.Equal ("3999", Play.Text ("ScoreGameOver"));
+		Assert.False (controller.Nextbutton.activeSelf);
+		Assert.Null (controller.GetComponent<SmoothFollow> ());
+	}
+
+	[Fact]
+	public void PauseStopsClockControlsAndWheelAndResumeBringsThemBack()
+	{
+		GameController controller = Level ();
+		Rotation wheel = Scenes.Make ("Wheel").AddComponent<Rotation> ();
+		PointerEventData right = new PointerEventData { position = new Vector2 (100, 0) };
+		Play.Frames (3, 1);
+		controller.PauseGame ();
+		Player.Frame (1);
+		string shown = Play.Text ("TimerText");
+		Play.Frames (10, 1);
+		wheel.OnDrag (right);
+		Assert.Equal (shown, Play.Text ("TimerText"));
+		Assert.False (controller.GameControls.activeSelf);
+		Assert.True (controller.PauseDialoge.activeSelf);
+		Assert.Equal (0, wheel.steerAngle);
+
+		controller.ResumeGame ();
+		Play.Frames (2, 1);
+		wheel.OnDrag (right);
+		Assert.NotEqual (shown, Play.Text ("TimerText"));
+		Assert.True (controller.GameControls.activeSelf);
+		Assert.False (controller.PauseDialoge.activeSelf);
+		Assert.Equal (1, wheel.steerAngle);
+	}
+
+	[Fact]
+	public void WinShowsTimeAndScoreRaisesLevelsAndShowsNextBelowScene11()
+	{
+		GameController controller = Level ();
+		Play.Frames (7, 1);
+		controller.GameOverMessage (1);
+		Assert.True (controller.GameOverDialoge.activeSelf);
+		Assert.Equal ("5 Sec", Play.Text ("TimeGameOver"));
+		Assert.Equal ("1000", Play.Text ("ScoreGameOver"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("levels"));
+		Assert.True (controller.Nextbutton.activeSelf);
+		Assert.Contains ("Main Camera PlayOneShot win", Player.Log);
+
+		controller = Level (11);
+		PlayerPrefs.SetInt ("Score", 1000);
+		Play.Frames (1, 1);
+		controller.GameOverMessage (1);
+		Assert.Equal ("11999", Play.Text ("ScoreGameOver"));
+		Assert.False (controller.Nextbutton.activeSelf);
+	}
+
+	[Fact]
+	public void QuitShowsGameOverWithoutNextAndTheCameraStopsFollowing()
+	{
+		GameController controller = Level ();
+		Play.Frames (1, 1);
+		controller.GameOverMessage (2);
+		Vector3 camera = controller.transform.position;
+		GameObject.Find ("Dumper").transform.position = new Vector3 (0, 0, 30);
+		Play.Frames (2, 1);
+		Assert.Same (controller.GameOver, controller.GameOverImage.GetComponent<Image> ().sprite);
+		Assert.False (controller.Nextbutton.activeSelf);
+		Assert.Equal (camera, controller.transform.position);
+	}
+
+	[Fact]
+	public void RestartNextAndMainMenuLoadTheirScenesWithTimeRunning()
+	{
+		GameController controller = Level (3);
+		Play.Frames (1, 1);
+		controller.PauseGame ();
+		controller.RestartGame ();
+		Player.Frame (0);
+		Assert.Equal (3, Application.loadedLevel);
+		Assert.Equal (1, Time.timeScale);
+
+		controller = Play.Find<GameController> ("Main Camera");
+		Play.Frames (1, 1);
+		controller.PauseGame ();
+		controller.NextButton ();
+		Player.Frame (0);
+		Assert.Equal (4, Application.loadedLevel);
+		Assert.Equal (1, Time.timeScale);
+
+		controller = Play.Find<GameController> ("Main Camera");
+		Play.Frames (1, 1);
+		controller.PauseGame ();
+		controller.MainMenuButton ();
+		Player.Frame (0);
+		Assert.Equal (0, Application.loadedLevel);
+		Assert.Equal (1, Time.timeScale);
+	}
+
+	[Fact]
+	public void SelectedCarIsShownAndLightsSwapWithTheScenesLights()
+	{
+		GameController controller = Level ();
+		PlayerPrefs.SetString ("Carname", "Bus2");
+		Play.Frames (1, 1);
+		Light headlight = controller.Cars[1].GetComponentsInChildren<Light> ()[0];
+		Assert.False (controller.Cars[0].activeSelf);
+		Assert.True (controller.Cars[1].activeSelf);
+
+		controller.OnandOffLights ();
+		Assert.True (headlight.enabled);
+		Assert.Null (GameObject.Find ("Lights"));
+		controller.OnandOffLights ();
+		Assert.False (headlight.enabled);
+		Assert.NotNull (GameObject.Find ("Lights"));
+	}
+
+	[Fact]
+	public void BoxHittingAnUntaggedColliderPlaysTheCrashSound()
+	{
+		Level ();
+		GameObject dumper = GameObject.Find ("Dumper");
+		CenterOfmass centre = dumper.AddComponent<CenterOfmass> ();
+		centre.com = Scenes.Make ("COM", dumper.transform).transform;
+		centre.com.localPosition = new Vector3 (0, -1, 0);
+		Collider box = Scenes.Make ("Bumper", dumper.transform).AddComponent<Collider> ();
+		box.tag = "Box";
+		Play.Frames (1, 1);
+		Assert.Equal (new Vector3 (0, -1, 0), dumper.GetComponent<Rigidbody> ().centerOfMass);
+
+		Collider spot = Play.Find<Collider> ("DumperParking");
+		dumper.SendMessage ("OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { thisCollider = box, otherCollider = spot } } });
+		Assert.DoesNotContain ("Main Camera PlayOneShot crash", Player.Log);
+		Collider wall = Scenes.Make ("Wall").AddComponent<Collider> ();
+		dumper.SendMessage ("OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { thisCollider = box, otherCollider = wall } } });
+		Assert.Contains ("Main Camera PlayOneShot crash", Player.Log);
+	}
+}

@@ -26,7 +26,7 @@ public class ExcavatorParking : MonoBehaviour {
 		if (!GameController.IsGameOver && !GameController.IsGamePaused) {
 			// Without parkingStand, a full bar freezes the body and reports a win to the main
 			// camera.
-			if (!parked) {
+			if (!parked && !parkingStand) {
 				if (temp) {
 					parkingimage.fillAmount = Mathf.Clamp (parkingimage.fillAmount, 0, 1);
 					

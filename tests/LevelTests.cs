@@ -6,16 +6,10 @@ using Xunit;
 /// <summary>The level session: GameController and Timer in the example's first level.</summary>
 public class LevelTests
 {
-	static GameController Level(int level = 2)
-	{
-		Play.Load (level, n => Scenes.FirstLevel ());
-		return Play.Find<GameController> ("Main Camera");
-	}
-
 	[Fact]
 	public void CountdownShowsMinutesAndSecondsThenTimesUp()
 	{
-		GameController controller = Level (5);
+		GameController controller = Play.Level (5);
 		PlayerPrefs.SetInt ("Score", 3999);
 		Play.Frames (21, 1);
 		Assert.Equal ("1 : 21", Play.Text ("TimerText"));
@@ -31,7 +25,7 @@ public class LevelTests
 	[Fact]
 	public void PauseStopsClockControlsAndWheelAndResumeBringsThemBack()
 	{
-		GameController controller = Level ();
+		GameController controller = Play.Level ();
 		Rotation wheel = Scenes.Make ("Wheel").AddComponent<Rotation> ();
 		PointerEventData right = new PointerEventData { position = new Vector2 (100, 0) };
 		Play.Frames (3, 1);
@@ -57,7 +51,7 @@ public class LevelTests
 	[Fact]
 	public void WinShowsTimeAndScoreRaisesLevelsAndShowsNextBelowScene11()
 	{
-		GameController controller = Level ();
+		GameController controller = Play.Level ();
 		Play.Frames (7, 1);
 		controller.GameOverMessage (1);
 		Assert.True (controller.GameOverDialoge.activeSelf);
@@ -67,7 +61,7 @@ public class LevelTests
 		Assert.True (controller.Nextbutton.activeSelf);
 		Assert.Contains ("Main Camera PlayOneShot win", Player.Log);
 
-		controller = Level (11);
+		controller = Play.Level (11);
 		PlayerPrefs.SetInt ("Score", 1000);
 		Play.Frames (1, 1);
 		controller.GameOverMessage (1);
@@ -78,7 +72,7 @@ public class LevelTests
 	[Fact]
 	public void QuitShowsGameOverWithoutNextAndTheCameraStopsFollowing()
 	{
-		GameController controller = Level ();
+		GameController controller = Play.Level ();
 		Play.Frames (1, 1);
 		controller.GameOverMessage (2);
 		Vector3 camera = controller.transform.position;
@@ -92,7 +86,7 @@ public class LevelTests
 	[Fact]
 	public void RestartNextAndMainMenuLoadTheirScenesWithTimeRunning()
 	{
-		GameController controller = Level (3);
+		GameController controller = Play.Level (3);
 		Play.Frames (1, 1);
 		controller.PauseGame ();
 		controller.RestartGame ();
@@ -120,7 +114,7 @@ public class LevelTests
 	[Fact]
 	public void SelectedCarIsShownAndLightsSwapWithTheScenesLights()
 	{
-		GameController controller = Level ();
+		GameController controller = Play.Level ();
 		PlayerPrefs.SetString ("Carname", "Bus2");
 		Play.Frames (1, 1);
 		Light headlight = controller.Cars[1].GetComponentsInChildren<Light> ()[0];
@@ -138,7 +132,7 @@ public class LevelTests
 	[Fact]
 	public void BoxHittingAnUntaggedColliderPlaysTheCrashSound()
 	{
-		Level ();
+		Play.Level ();
 		GameObject dumper = GameObject.Find ("Dumper");
 		CenterOfmass centre = dumper.AddComponent<CenterOfmass> ();
 		centre.com = Scenes.Make ("COM", dumper.transform).transform;

@@ -15,6 +15,13 @@ public static class Play
 		Player.Frame (0);
 	}
 
+	/// <summary>A fresh start in the example's first level, as scene level.</summary>
+	public static GameController Level(int level = 2)
+	{
+		Load (level, n => Scenes.FirstLevel ());
+		return Find<GameController> ("Main Camera");
+	}
+
 	public static void Frames(float seconds, float step = 0.1f)
 	{
 		for (int i = (int)Math.Round (seconds / step); i > 0; i--) {

@@ -61,7 +61,7 @@ public class VehicleTests
 		Assert.Equal (0, engine.Wheels[0].steerAngle);
 	}
 
-	static Scroller Lever(bool isBody)
+	internal static Scroller Lever(bool isBody)
 	{
 		Scroller lever = Scenes.Make ("Lever").AddComponent<Scroller> ();
 		lever.gameObject.AddComponent<Scrollbar> ().value = 0.5f;

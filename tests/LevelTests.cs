@@ -86,29 +86,18 @@ public class LevelTests
 	[Fact]
 	public void RestartNextAndMainMenuLoadTheirScenesWithTimeRunning()
 	{
-		GameController controller = Play.Level (3);
-		Play.Frames (1, 1);
-		controller.PauseGame ();
-		controller.RestartGame ();
-		Player.Frame (0);
-		Assert.Equal (3, Application.loadedLevel);
-		Assert.Equal (1, Time.timeScale);
-
-		controller = Play.Find<GameController> ("Main Camera");
-		Play.Frames (1, 1);
-		controller.PauseGame ();
-		controller.NextButton ();
-		Player.Frame (0);
-		Assert.Equal (4, Application.loadedLevel);
-		Assert.Equal (1, Time.timeScale);
-
-		controller = Play.Find<GameController> ("Main Camera");
-		Play.Frames (1, 1);
-		controller.PauseGame ();
-		controller.MainMenuButton ();
-		Player.Frame (0);
-		Assert.Equal (0, Application.loadedLevel);
-		Assert.Equal (1, Time.timeScale);
+		Play.Level (3);
+		var buttons = new (System.Action<GameController> click, int scene)[] {
+			(c => c.RestartGame (), 3), (c => c.NextButton (), 4), (c => c.MainMenuButton (), 0) };
+		foreach (var button in buttons) {
+			GameController controller = Play.Find<GameController> ("Main Camera");
+			Play.Frames (1, 1);
+			controller.PauseGame ();
+			button.click (controller);
+			Player.Frame (0);
+			Assert.Equal (button.scene, Application.loadedLevel);
+			Assert.Equal (1, Time.timeScale);
+		}
 	}
 
 	[Fact]

@@ -38,7 +38,7 @@ public class Engine : MonoBehaviour , IBeginDragHandler ,IDragHandler,IEndDragHa
 				Wheels [0].steerAngle = rotation.steerAngle * 30;
 				Wheels [1].steerAngle = rotation.steerAngle * 30;
 			}
-			if (wheeldisks.Length > 0) {
+			if (rotation && wheeldisks.Length > 0) {
 				wheeldisks [0].localRotation = Quaternion.Euler (0, rotation.steerAngle * 30, 0);
 				wheeldisks [1].localRotation = Quaternion.Euler (0, rotation.steerAngle * 30, 0);
 			}

@@ -59,6 +59,12 @@ public class VehicleTests
 		engine.rotation.OnEndDrag (pointer);
 		Player.Frame (0.1f);
 		Assert.Equal (0, engine.Wheels[0].steerAngle);
+
+		engine.rotation = null;
+		lever.value = 0.2f;
+		engine.OnDrag (pointer);
+		Player.Frame (0.1f);
+		Assert.Equal (100, engine.Wheels[2].motorTorque);
 	}
 
 	internal static Scroller Lever(bool isBody)

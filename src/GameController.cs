@@ -68,8 +68,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 		IsGamePaused = false;
 		pausebutton = PauseButton.GetComponent<Button>();
 	
-		GameObject time = (GameObject)new GameObject("Timer") ;
-		t = time.AddComponent<Timer>();
+		t = new GameObject("Timer").AddComponent<Timer>();
 		// Collected once, so Rotation components created later are not paused or resumed.
 		rotation = (Rotation[])FindObjectsOfType(typeof(Rotation));
 		TimerPerlevel = new int[]{60,60,60,100,100,120,120,60,120,120};

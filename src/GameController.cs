@@ -26,7 +26,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 	public Sprite GameOver;
 	public Sprite timeUp;
 	Button pausebutton;
-	Timer t;
+	Timer timer;
 	public static int[] TimerPerlevel;  //Time in secs
 	public static int[] TotalMilageperlevel; //total number of distances or minarals to carry  until level complete
 	AudioSource audiosource;
@@ -68,7 +68,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 		IsGamePaused = false;
 		pausebutton = PauseButton.GetComponent<Button>();
 	
-		t = new GameObject("Timer").AddComponent<Timer>();
+		timer = new GameObject("Timer").AddComponent<Timer>();
 		// Collected once, so Rotation components created later are not paused or resumed.
 		rotation = (Rotation[])FindObjectsOfType(typeof(Rotation));
 		TimerPerlevel = new int[]{60,60,60,100,100,120,120,60,120,120};
@@ -177,10 +177,10 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 	}
 	Timer createTimer(int time)
 	{
-		t.SetTimeDuration (time);
-		t.Start ();
+		timer.SetTimeDuration (time);
+		timer.Start ();
 		
-		return t;
+		return timer;
 		
 	}
 	//message=1  win   2 queit   3 time up
@@ -189,7 +189,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 		
 		if (messageID == 1) {
 			IsGameOver = true;
-			t.pause ();
+			timer.pause ();
 			Createdialoge(null);
 			audio.PlayOneShot (win);
 			GameControls.SetActive (false);
@@ -200,7 +200,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 		}
 		if (messageID == 2) {
 			IsGameOver = true;
-			t.pause ();
+			timer.pause ();
 			
 			Createdialoge(GameOver);
 			GameControls.SetActive (false);
@@ -214,7 +214,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 		if (messageID == 3) {
 			Debug.Log("here");
 			IsGameOver = true;
-			t.pause ();
+			timer.pause ();
 			Createdialoge(timeUp);
 			GameControls.SetActive (false);
 			foreach(Rotation r in rotation)

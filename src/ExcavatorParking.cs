@@ -9,7 +9,7 @@ public class ExcavatorParking : MonoBehaviour {
 	public bool IsGameOver;
 	public Image parkingimage;
 	RaycastHit hit;
-	bool temp;
+	bool onParking;
 	public bool parked;
 	public bool parkingStand;
 	public GameObject parkingGround;
@@ -18,7 +18,7 @@ public class ExcavatorParking : MonoBehaviour {
 	public GameObject dumper;
 	public bool unloading;
 	void Start () {
-		temp = false;
+		onParking = false;
 	}
 	
 	// Update is called once per frame
@@ -27,7 +27,7 @@ public class ExcavatorParking : MonoBehaviour {
 			// Without parkingStand, a full bar freezes the body and reports a win to the main
 			// camera.
 			if (!parked && !parkingStand) {
-				if (temp) {
+				if (onParking) {
 					parkingimage.fillAmount = Mathf.Clamp (parkingimage.fillAmount, 0, 1);
 					
 					// At 0.01 per frame the bar fills in about 100 frames, so the hold time
@@ -49,7 +49,7 @@ public class ExcavatorParking : MonoBehaviour {
 			// With parkingStand, a full bar snaps to ExcavatorPosition and hands over to the
 			// dumper through Parking or MixtureParking, chosen by unloading.
 			if (!parked && parkingStand) {
-				if (temp) {
+				if (onParking) {
 					parkingimage.fillAmount = Mathf.Clamp (parkingimage.fillAmount, 0, 1);
 					
 					parkingimage.fillAmount = parkingimage.fillAmount + 0.01F;
@@ -81,10 +81,10 @@ public class ExcavatorParking : MonoBehaviour {
 	{
 		// A single flag for all colliders: any exit clears it, even if another collider is still
 		// inside.
-		temp=true;
+		onParking=true;
 	}
 	void OnTriggerExit(Collider other)
 	{
-		temp=false;
+		onParking=false;
 	}
 }

@@ -9,7 +9,7 @@ public class MixtureParking : MonoBehaviour {
 	public bool IsGameOver;
 	public Image parkingimage;
 	RaycastHit hit;
-	bool temp;
+	bool onParking;
 	public bool parked;
 	public bool Gameover;
 	float rotaionValue;
@@ -19,7 +19,7 @@ public class MixtureParking : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		temp = false;
+		onParking = false;
 		missionComplete = false;
 	}
 	
@@ -53,20 +53,20 @@ public class MixtureParking : MonoBehaviour {
 		}
 		if (!GameController.IsGameOver && !GameController.IsGamePaused && !parked)
 		{
-			// A raycast that hits nothing within 15 units leaves temp at its previous value.
+			// A raycast that hits nothing within 15 units leaves onParking at its previous value.
 			if(Physics.Raycast(this.transform.position,-Vector3.up,out hit,15) )
 			{
 				if(hit.collider.gameObject.tag=="parking")
 				{
-					temp = true;
+					onParking = true;
 				}
 				else
 				{
-					temp = false;
+					onParking = false;
 				}
 			}
 			
-			if(temp)
+			if(onParking)
 			{
 				parkingimage.fillAmount = Mathf.Clamp(parkingimage.fillAmount,0,1);
 				// Image clamps fillAmount to 0–1. Adding 0.01 per frame reaches 1 in about 100

@@ -10,14 +10,14 @@ public class Parking : MonoBehaviour {
 	public bool IsGameOver;
 	public Image parkingimage;
 	RaycastHit hit;
-	bool temp;
+	bool onParking;
 	public bool parked;
 	public bool Gameover;
 	
 	// Use this for initialization
 	void Start () 
 	{
-		temp = false;
+		onParking = false;
 
 	}
 	
@@ -27,20 +27,20 @@ public class Parking : MonoBehaviour {
 		if (!GameController.IsGameOver && !GameController.IsGamePaused && !parked)
 		{
 	
-			// A miss within 25 units keeps the last hit result in temp.
+			// A miss within 25 units keeps the last hit result in onParking.
 			if(Physics.Raycast(this.transform.position,-Vector3.up,out hit,25) )
 			{
 				if(hit.collider.gameObject.tag=="parking")
 				{
-					temp = true;
+					onParking = true;
 				}
 				else
 				{
-					temp = false;
+					onParking = false;
 				}
 			}
 			
-			if(temp)
+			if(onParking)
 			{
 				parkingimage.fillAmount = Mathf.Clamp(parkingimage.fillAmount,0,1);
 				parkingimage.fillAmount += 0.01f;

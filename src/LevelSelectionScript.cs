@@ -12,7 +12,7 @@ public class LevelSelectionScript : MonoBehaviour {
 	public GameObject BackButton;
 	public AudioClip touch;
 	public GameObject Loading;
-	int temp;
+	int selectedLevel;
 	// Use this for initialization
 	void Start () {
 		// At least one level is always unlocked.
@@ -22,17 +22,17 @@ public class LevelSelectionScript : MonoBehaviour {
 		unlocklevel = PlayerPrefs.GetInt ("levels");
 
 		SetLock ();
-		temp = 0;
+		selectedLevel = 0;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
 	}
-	public void CheckLevelIslocked(int temp)
+	public void CheckLevelIslocked(int level)
 	{
 		GetComponent<AudioSource> ().PlayOneShot (touch);
-		this.temp = temp;
+		selectedLevel = level;
 	}
 	public void SetLock()
 	{
@@ -47,10 +47,10 @@ public class LevelSelectionScript : MonoBehaviour {
 
 	public void selectLevel()
 	{
-		// temp is the button index, and its scene is index + 2, the first gameplay scene. The load
-		// waits 2.5 seconds while the loading screen shows.
-		if (temp < unlocklevel) {
-			PlayerPrefs.SetInt ("level", temp + 2);
+		// selectedLevel is the button index, and its scene is index + 2, the first gameplay scene.
+		// The load waits 2.5 seconds while the loading screen shows.
+		if (selectedLevel < unlocklevel) {
+			PlayerPrefs.SetInt ("level", selectedLevel + 2);
 			PlayerPrefs.Save ();
 			Loading.SetActive(true);
 			if(Application.platform == RuntimePlatform.Android)
@@ -70,6 +70,6 @@ public class LevelSelectionScript : MonoBehaviour {
 	}
 	void loadLevel()
 	{
-		Application.LoadLevel (temp + 2);
+		Application.LoadLevel (selectedLevel + 2);
 	}
 }

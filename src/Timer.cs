@@ -14,7 +14,7 @@ public class Timer : MonoBehaviour {
 	private bool isPaused = false;
 	private float timeDelay;
 	GameObject TimerDispaly;
-	float temp;
+	float secondsLeft;
 
 	public void reset()
 	{	
@@ -40,9 +40,9 @@ public class Timer : MonoBehaviour {
 	{
 		// TimerPerlevel is indexed from scene 2, so level scenes must have build index 2 or above.
 		// For example, 125 s left shows "2 : 5".
-		temp =    GameController.TimerPerlevel[Application.loadedLevel -2 ] - Mathf.RoundToInt ((float)seconds);
-		int minutes = (int)temp / 60;
-		int time = (int)temp % 60;
+		secondsLeft =    GameController.TimerPerlevel[Application.loadedLevel -2 ] - Mathf.RoundToInt ((float)seconds);
+		int minutes = (int)secondsLeft / 60;
+		int time = (int)secondsLeft % 60;
 		TimerDispaly.GetComponent<Text> ().text = minutes.ToString () +" : "+ time.ToString ();
 		PlayerPrefs.SetInt ("Seconds", Mathf.RoundToInt((float)seconds));
 

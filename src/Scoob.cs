@@ -71,9 +71,9 @@ public class Scoob : MonoBehaviour {
 			GameObject.Find("Main Camera").GetComponent<GameManager>().Receivemessage(gameover,typeof(Scoob));	
 			transform.root.rigidbody.isKinematic = true;
 			AudioSource[] sounds = transform.root.GetComponentsInChildren<AudioSource>();
-			foreach(AudioSource Temp in sounds)
+			foreach(AudioSource sound in sounds)
 			{
-				Temp.audio.Stop();
+				sound.audio.Stop();
 			}
 		}
 	}

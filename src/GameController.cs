@@ -236,7 +236,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 		if(obj == null )
 		{
 		GameOverDialoge.SetActive (true);
-		TimeGameOver.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Seconds").ToString () + " " + "Sec";
+		TimeGameOver.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Seconds").ToString () + " Sec";
 		ScoreGameOver.GetComponent<Text> ().text = ScoreCalculator ().ToString ();
 		// "levels" counts unlocked levels and only ever rises. Winning scene 3 raises it to 3.
 		if (PlayerPrefs.GetInt ("levels",1) <= (Application.loadedLevel - 1)) {
@@ -251,7 +251,7 @@ public class GameController : MonoBehaviour,IEventSystemHandler,IPointerDownHand
 		else
 		{
 		  GameOverDialoge.SetActive (true);
-			TimeGameOver.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Seconds").ToString () + " " + "Sec";
+			TimeGameOver.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Seconds").ToString () + " Sec";
 		    ScoreGameOver.GetComponent<Text> ().text = PlayerPrefs.GetInt("Score").ToString();
 		    GameOverImage.GetComponent<Image>().sprite = obj; 
 		    Nextbutton.SetActive (false);
